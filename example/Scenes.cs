@@ -87,7 +87,7 @@ public static class Scenes {
 		mainCamera.tag = "MainCamera";
 		mainCamera.AddComponent<Camera>().orthographicSize = 10;
 		Add<Camera>("UI Root/Camera");
-		foreach (string sound in "GetCoin GetPrice GetDaoJu1 GetDaoJu2 GetDaoJu3 Coin2 Coin3 LevelUp QiangBi DaTui ZhenDong Bulldozer".Split(' ')) {
+		foreach (string sound in "GetCoin GetPrice GetDaoJu1 GetDaoJu2 GetDaoJu3 Coin2 Coin3 LevelUp QiangBi DaTui ZhenDong BulldozerSound".Split(' ')) {
 			Add<AudioSource>("Audio/" + sound);
 		}
 
@@ -108,7 +108,7 @@ public static class Scenes {
 		Add<DestoryObject>("SideLeft");
 		Add<DestoryObject>("SideRight");
 		PlaySound playSound = Add<PlaySound>("PlaySound#");
-		playSound.bulldozer = Add<AudioSource>("Audio/Bulldozer");
+		playSound.bulldozer = Add<AudioSource>("Audio/BulldozerSound");
 		playSound.ui_music = Sprite("Settings/Music");
 		Add<PlayGameHandler>("PlayGame");
 		Add<GoogleMobileAdsHandler>("Admob");

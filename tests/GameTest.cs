@@ -32,9 +32,11 @@ public abstract class GameTest : IDisposable {
 		Program.Wait(2);
 	}
 
-	// Quits, then starts again on the same save.
-	protected static void Restart() {
+	// Quits, then starts again on the same save, as if that many minutes later.
+	protected static void Restart(int minutesAway = 0) {
 		Host.Quit();
+		PlayerPrefs.SetString("Date", DateTime.Now.AddMinutes(-minutesAway).ToString());
+		PlayerPrefs.Save();
 		Host.Reset();
 		StartGame();
 	}

@@ -28,7 +28,7 @@ public static class Program {
 		Host.Step(Frame);
 	}
 
-	// Each action is followed by one frame.
+	// Each action is followed by one frame; "quit" is Main's.
 	public static void Do(string line) {
 		string[] a = line.Trim().Split(' ');
 		string path = string.Join(" ", a.Skip(1));
@@ -56,9 +56,6 @@ public static class Program {
 		case "resume":
 			Host.Pause(a[0] == "pause");
 			break;
-		case "quit":
-			Host.Quit();
-			return;
 		case "look":
 			Console.WriteLine(Look(Find(path)));
 			return;

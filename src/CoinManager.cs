@@ -19,6 +19,7 @@ public class CoinManager : MonoBehaviour {
 
 	void Start () {
 
+		coins=PlayerPrefs.GetInt ("coins");
 		CoinLable.text=coinNumStr (PlayerPrefs.GetInt ("coins"));
 		coinSpawnerPos = new Transform[5];
 		coinSpawnerPos[0]=GameObject.Find("CoinSpawnerPos1").GetComponent<Transform>();

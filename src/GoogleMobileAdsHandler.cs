@@ -65,7 +65,9 @@ public class GoogleMobileAdsHandler : MonoBehaviour {
 		string adUnitId = "YOUR_INTERSTITIAL_AD_UNIT_ID";
 		
 		
-		// Create an interstitial.
+		// Destroy the previous interstitial, then create a new one.
+		if (interstitial != null)
+			interstitial.Destroy();
 		interstitial = new InterstitialAd(adUnitId);
 		
 		// Register for ad events.

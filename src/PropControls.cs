@@ -267,6 +267,7 @@ public class PropControls : MonoBehaviour {
 		// zero.
 		if (isWallDowning) {
 			iTween.Stop(wallProp);
+			isWallDowning = false;
 			upNum = 0;
 			totalTime = 0;
 		}

@@ -55,5 +55,10 @@ namespace GoogleMobileAds.Api {
 			shown = true;
 			Debug.Log("InterstitialAd shown");
 		}
+
+		public void Destroy() {
+			loaded = shown = false;
+			Debug.Log("InterstitialAd destroyed");
+		}
 	}
 }

@@ -22,7 +22,7 @@ class  PlayerPrefsCon : MonoBehaviour{
 
 	private UIHandler uiHandler;
 
-	ArrayList aa = new ArrayList();
+	ArrayList restoredCoins = new ArrayList();
 	
 	public void  initData () {
 
@@ -82,9 +82,9 @@ class  PlayerPrefsCon : MonoBehaviour{
 		
 			if(timer > 0.05f){
 
-				if(aa.Count > 0 ){
-					foreach(GameObject obj in aa){
-						RreeRigidBodyConstraint (obj);
+				if(restoredCoins.Count > 0 ){
+					foreach(GameObject obj in restoredCoins){
+						FreeRigidBodyConstraint (obj);
 					}
 				}
 				IsFreeze = false;
@@ -248,7 +248,7 @@ class  PlayerPrefsCon : MonoBehaviour{
 			t.transform.localEulerAngles = new Vector3(float.Parse( t2["rx"].ToString()),float.Parse( t2["ry"].ToString()),float.Parse(t2["rz"].ToString()));
 			t.transform.localScale = new Vector3(float.Parse( t2["sx"].ToString()),float.Parse( t2["sy"].ToString()),float.Parse(t2["sz"].ToString()));
 
-			aa.Add(t);
+			restoredCoins.Add(t);
 		}  	
 	}
 
@@ -328,7 +328,7 @@ class  PlayerPrefsCon : MonoBehaviour{
 		GameObj.rigidbody.constraints = RigidbodyConstraints.FreezeAll ;
 	}
 
-	private  void RreeRigidBodyConstraint(GameObject GameObj){
+	private  void FreeRigidBodyConstraint(GameObject GameObj){
 		GameObj.rigidbody.constraints = RigidbodyConstraints.None;
 	}
 }

@@ -51,7 +51,7 @@ public class PropControls : MonoBehaviour {
     }
 	
 	void Update () {
-		virtualTimer();
+		WallTimer();
 		BulldozerTimer();
 	}
     
@@ -298,7 +298,7 @@ public class PropControls : MonoBehaviour {
 	/// Counts down the time the wall stays up. Once it has gone below zero, the wall drops once and
 	/// the timer is reset to zero.
 	/// </summary>
-	private void virtualTimer(){
+	private void WallTimer(){
 		if (totalTime > 0f) {
 			totalTime-=Time.deltaTime;
 		}else if(totalTime < 0f){

@@ -55,7 +55,7 @@ public class Experience : MonoBehaviour {
 		maxEXP_lable.text = MaxExpStr(level);
 		currEXP_Progress.value  = PlayerPrefs.GetInt("curExp")/(float)MaxExp(level);
 	
-	    coinManager = base.GetComponent<CoinManager> ();
+	    coinManager = GetComponent<CoinManager> ();
 
         playSound = GameObject.Find ("PlaySound#").GetComponent<PlaySound> ();
 
@@ -137,15 +137,14 @@ public class Experience : MonoBehaviour {
 			LevelUpObj.SetActive(true);
 			
 		}
-		currEXP_Progress.value = (float)curExp/(float)totalExp;
+		currEXP_Progress.value = (float)curExp/totalExp;
 	}
 
 	/// <summary>
 	/// Experience needed is 30*level + level squared; for level 3 that is 90 + 9 = 99.
 	/// </summary>
 	private int MaxExp(int level){
-		float levelValue = Mathf.Pow(level,2);
-		return 30*level + (int)levelValue;
+		return 30*level + (int)Mathf.Pow(level,2);
 	}
 ///Level up回调 
 	public void LevelUpDisAnim(){

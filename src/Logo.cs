@@ -13,9 +13,7 @@ public class Logo : MonoBehaviour {
 		if (whScaleFactor*2048 > Screen.height) {
 			whScaleFactor = Screen.height/2048.0f;
 		}
-		float a = (float)logo.width * whScaleFactor;
-		logo.width = (int)(a);
-		float b = (float)logo.height * whScaleFactor;
-		logo.height = (int)(b);
+		logo.width = (int)(logo.width * whScaleFactor);
+		logo.height = (int)(logo.height * whScaleFactor);
 	}
 }

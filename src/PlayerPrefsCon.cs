@@ -26,11 +26,11 @@ class  PlayerPrefsCon : MonoBehaviour{
 	
 	public void  initData () {
 
-		prizesManager = base.GetComponent<PrizesManager>();
+		prizesManager = GetComponent<PrizesManager>();
 
-		coinManager = base.GetComponent<CoinManager> ();
+		coinManager = GetComponent<CoinManager> ();
 
-		experience = base.GetComponent<Experience>();
+		experience = GetComponent<Experience>();
 
 		uiHandler = gameObject.GetComponent<UIHandler> ();
 

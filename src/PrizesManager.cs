@@ -156,8 +156,7 @@ public class PrizesManager : MonoBehaviour {
 		int a = 0;
 		for (int i = 0; i < puzzle_Data.GetLength(0); i++) {
 			for (int j = 0; j < puzzle_Data.GetLength(1); j++) {
-				float rt = puzzle_Data[i,j];
-				if(rt <= 0){
+				if(puzzle_Data[i,j] <= 0){
 					a--;
 					// A piece with a count of zero or less shows the gray sprite of its row.
 					ui_prizes[i,j].spriteName = texture_Prizes[i,0];

@@ -34,7 +34,7 @@ public class CoinSpawner : MonoBehaviour {
 		uiHandler = GetComponent<UIHandler>();
 
 		//coin is less than 50, doing waiting timer
-			if(coinManager.coins < 50){
+			if(coinManager.coins < CoinManager.autoSpawner){
 				// The first call runs immediately, so the label starts at 29. A coin is added on
 				// the 30th tick, 29 seconds after the countdown starts.
 				InvokeRepeating("CoinCDTimer", 0 ,1);
@@ -57,7 +57,7 @@ public class CoinSpawner : MonoBehaviour {
 		// The countdown only restarts while coins are below the cap of 50. Otherwise it stops and
 		// the label shows "00".
 		if(CoinTimer == 0){
-			if(coinManager.coins < 50)
+			if(coinManager.coins < CoinManager.autoSpawner)
 			{
 				CoinTimer = 30;
 				coinManager.CoinSpawnerHandler(1);
@@ -109,7 +109,7 @@ public class CoinSpawner : MonoBehaviour {
 								coinManager.CoinSpawnerHandler(-1);
 								// The StartCoinTimer check keeps a second InvokeRepeating from
 								// stacking, which would make the countdown tick twice per second.
-								if(coinManager.coins < 50 && !StartCoinTimer){
+								if(coinManager.coins < CoinManager.autoSpawner && !StartCoinTimer){
 									InvokeRepeating("CoinCDTimer", 0 ,1);
 								}
 							}
@@ -240,7 +240,7 @@ public class CoinSpawner : MonoBehaviour {
 								coinobj.transform.parent = GameObject.Find("SelfCoins").transform;
 								inputNum ++;
 								coinManager.CoinSpawnerHandler(-1);
-								if(coinManager.coins < 50 && !StartCoinTimer){
+								if(coinManager.coins < CoinManager.autoSpawner && !StartCoinTimer){
 									InvokeRepeating("CoinCDTimer", 0 ,1);
 								}
 							}

@@ -181,14 +181,14 @@ class  PlayerPrefsCon : MonoBehaviour{
 		int minutes = (int)mods;
 
 		// 硬币少于50个
-		if(coinManager.coins < 50){
+		if(coinManager.coins < CoinManager.autoSpawner){
 
 			int addCoins = 0;
 
 			// 离线期间的硬币小于50 ,就补充到50个		
 		
-			if(coinManager.coins+minutes > 50){
-				addCoins =  50 - coinManager.coins;
+			if(coinManager.coins+minutes > CoinManager.autoSpawner){
+				addCoins =  CoinManager.autoSpawner - coinManager.coins;
 			}else{
 				addCoins = minutes;
 			}
